@@ -16,7 +16,7 @@ namespace RagdollMultiplier
         [HarmonyPatch(typeof(Builder), "SetSessionIDSeed")]
         [HarmonyPostfix]
         [HarmonyWrapSafe]
-        public static void LoadMusic()
+        public static void SeedRandom()
         {
             // Seed our random on the session seed so that we get a predictable random sequence every level:
 
