@@ -27,7 +27,7 @@ namespace RagdollMultiplier
         public RagdollData()
         {
             this.RagdollIgnoreIDs = new List<uint>();
-            this.MinDeathDelay = 00f;
+            this.MinDeathDelay = 0f;
             this.MaxDeathDelay = 0.25f;
             this.MinVelocityMultiplier = 2f;
             this.MaxVelocityMultiplier = 5f;
